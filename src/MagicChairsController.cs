@@ -63,11 +63,10 @@ public class MagicChairsController : MonoBehaviour
     {
         Interactable[] interacts = FindObjectsOfType<Interactable>();
 
-        Debug.Log(interacts[Random.Range(0, interacts.Length)]);
+        Interactable objective = interacts[Random.Range(0, interacts.Length)];
+        Debug.Log(objective);
 
-        // A fresh random index is used here, so the object logged above may differ from the one
-        // marked.
-        interacts[Random.Range(0, interacts.Length)].SetSpecial(m_ObjectiveTimer);
+        objective.SetSpecial(m_ObjectiveTimer);
 
         for (int i = 0; i < 4; i ++)
         {

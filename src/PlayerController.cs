@@ -49,24 +49,13 @@ public class PlayerController : MonoBehaviour
     {
         string PlayerInput = "joystick " + m_JoystickNumber.ToString() + " ";
 
-        // This movement call and the one below both run every frame, so friction and the sprint
-        // pool are applied twice per frame.
-        if(Input.GetKey(KeyCode.LeftShift))
-        {
-            m_Character.Sprint(m_Direction, Time.deltaTime);
-        }
-        else
-        {
-            m_Character.Walk(m_Direction, Time.deltaTime);
-        }
-
         m_Direction = new Vector2(Input.GetAxis(PlayerInput + "axis 1"), -Input.GetAxis(PlayerInput + "axis 2"));
         // Stick input is scaled down to a steering amount; CalculateMove adds it up over frames
         // until it reaches full speed.
         m_Direction *= 0.1f;
 
-        // Sprint needs both of these axes held past 0.1 at once.
-        if(Input.GetAxis(PlayerInput + "axis 9") > 0.1f && Input.GetAxis(PlayerInput + "axis 10") > 0.1f)
+        // Sprint needs Left Shift, or both of these axes held past 0.1 at once.
+        if(Input.GetKey(KeyCode.LeftShift) || (Input.GetAxis(PlayerInput + "axis 9") > 0.1f && Input.GetAxis(PlayerInput + "axis 10") > 0.1f))
         {
             m_Character.Sprint(m_Direction, Time.deltaTime);
         }

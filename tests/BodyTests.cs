@@ -54,11 +54,26 @@ public class BodyTests : Play
 
         // A stab takes the stick away for its length.
         Place(p2, 10.0f, 0.0f);
+        Do("run 1");
         Press("joystick 1 button 2");
         Do("axis joystick 1 axis 1 1", "run 0.3");
         Assert.True(Speed(p1) < 0.5f);
         Do("run 0.5");
         Assert.True(Speed(p1) > 1.0f);
+    }
+
+    [Fact]
+    public void LeftShiftAloneSprintsAndDrainsThePoolOnceAFrame()
+    {
+        StartGame(1);
+        TakeControl();
+        Character p1 = CharacterOf(1);
+        Place(p1, 0.0f, 0.0f);
+
+        // The pool holds m_MaxSprint (2) seconds; drained twice a frame it would be empty by now.
+        Do("hold left shift", "axis joystick 1 axis 1 1", "run 1.5");
+
+        Assert.Equal(p1.m_SprintSpeed, Speed(p1), 0.1f);
     }
 
     [Fact]

@@ -47,4 +47,15 @@ public class ObjectiveTests : Play
         Assert.False(p1.GetComponent<Player>().m_Light.enabled);
         Assert.True(CharacterOf(2).GetComponent<Player>().m_Light.enabled);
     }
+
+    [Fact]
+    public void TheLoggedObjectiveIsTheMarkedOne()
+    {
+        StartGame(1);
+
+        string log = Output("run 10");
+
+        string logged = log.Split('\n').Single(l => l.EndsWith(" (Interactable)")).Replace(" (Interactable)", "");
+        Assert.True(Chair(logged).m_SpecialButton.activeSelf);
+    }
 }
