@@ -80,7 +80,7 @@ public class MagicChairsController : MonoBehaviour
     {
         for(int i = 0; i < 4; i++)
         {
-            if(!m_PlayerDone[i] && (bool)m_PlayerSpotlight[i])
+            if(!m_PlayerDone[i] && m_PlayerSpotlight[i])
             {
                 m_PlayerSpotlight[i].enabled = true;
             }
