@@ -48,14 +48,11 @@ public class AISpawner : MonoBehaviour
             }
             else
             {
-                Vector3 randPos;
-                randPos = new Vector3(25.0f + (i * 2), 1, 11);
-                GameObject go = Instantiate(m_AICharacterPrefab, randPos, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(m_AICharacterPrefab, new Vector3(25.0f + (i * 2), 1, 11), Quaternion.identity) as GameObject;
 
                 // Ceil of a value in 0 to 4 gives 1 to 4, matching EnableCharacter; 0 comes up
                 // only if Random.Range returns exactly 0.
-                float num = Mathf.Ceil(Random.Range(0, 4.0f));
-                go.GetComponent<Character>().EnableCharacter((int)num);
+                go.GetComponent<Character>().EnableCharacter((int)Mathf.Ceil(Random.Range(0, 4.0f)));
 
                 maxChances--;
             }
